@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Drawing;
 
-using Dormerex.WHSUtils;
 
 namespace WhizTab.Base
 {

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Drawing;
 
-using Dormerex.WHSUtils;
 using WhizTab.Wizard.Base;
 using WhizTab.Wizard;
 

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using Dormerex.WHSUtils;
 
 namespace WhizTab.Base
 {
