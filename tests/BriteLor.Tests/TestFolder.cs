@@ -37,7 +37,8 @@ namespace BriteLor.Tests
         {
             Environment.CurrentDirectory = mOldFolder;
             Environment.SetEnvironmentVariable("DIRECTORY_STORE", null);
-            Directory.Delete(Path, true);
+            // Image.Save takes a name with '\' literally here, which Directory.Delete can't remove.
+            System.Diagnostics.Process.Start("rm", "-rf " + Path).WaitForExit();
         }
     }
 }

@@ -71,7 +71,7 @@ namespace BriteLor.Operations.IIs
                     dir.Path = (string)entry.Properties["Path"][0];
                     dir.AnonAccess = (bool)entry.Properties["AuthAnonymous"][0];
                     
-                    if (Globals.WasEntryCreatedByDormerex(entry))
+                    if (Globals.WasEntryCreatedByWhiist(entry))
                     {
                         mVirtualDirs.Add(dir);
                     }

@@ -5,8 +5,6 @@ using BriteLor.Operations.IIs;
 
 using WHSUtils;
 
-using Dormerex;
-
 namespace BriteLor.Operations.Website
 {
     /// <summary>
@@ -54,8 +52,8 @@ namespace BriteLor.Operations.Website
                 // Access is taken away from the old folder before the new one is set up.
                 AddOperation(0, new SetPermissions(mEditInfo.OldVD, SetPermissions.Access.AccessNone));
                 
-                // the path has changed, so we have to create the new dir.
-                flags |= CreateNewSite.CreateFlags.CreateFolder | CreateNewSite.CreateFlags.AllowIis;
+                // the path has changed, so the new folder must be given its access.
+                flags |= CreateNewSite.CreateFlags.SetPermissions;
             }
 
             // Write the user list

@@ -4,7 +4,7 @@ using BriteLor.Types.IIs;
 using BriteLor.Operations;
 using BriteLor.Operations.IIs;
 using BriteLor.Operations.WHS;
-using DirectoryServices;
+using System.DirectoryServices;
 
 namespace BriteLor.Operations.Website
 {

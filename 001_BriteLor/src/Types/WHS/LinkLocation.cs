@@ -23,6 +23,11 @@ namespace BriteLor.Types.WHS
 		/// <summary>
 		/// Specifies public website folder
 		/// </summary>
-		Public
+		Public,
+
+		/// <summary>
+		/// Specifies both website folders
+		/// </summary>
+		Both
 	}
 }

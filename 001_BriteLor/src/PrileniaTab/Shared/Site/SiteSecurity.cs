@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using BriteLor.PrileniaTab.Properties.Base;
 using BriteLor.PrileniaTab.Shared.Base;
 using BriteLor.Controls;
-using Whiist;
+using BriteLor;
 using BriteLor.Types.IIs;
 using BriteLor.Operations.WHS;
 using WHSUtils;

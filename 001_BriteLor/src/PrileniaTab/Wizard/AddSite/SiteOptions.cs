@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using BriteLor.PrileniaTab.Shared.Site;
 using WhizTab.Wizard.Base;
-using Globals = BriteLor.PrileniaTab.Shared.Site.Globals;
+using Globals = BriteLor.Globals;
 
 namespace BriteLor.PrileniaTab.Wizard.AddSite
 {
