@@ -180,7 +180,6 @@ namespace BriteLor.PrileniaTab.Properties.Base
       // 
       // Dialog
       // 
-      this.AutoScaleDimensions = new SizeF(6F, 13F);
       this.ClientSize = new Size(480, 323);
       this.Controls.Add(this.tabControl1);
       this.Controls.Add(this.buttonPanel);

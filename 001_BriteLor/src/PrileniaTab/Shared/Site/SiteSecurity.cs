@@ -53,6 +53,7 @@ namespace BriteLor.PrileniaTab.Shared.Site
       this.AutoScaleDimensions = new SizeF(6F, 13F);
       this.Controls.Add(this.panel1);
       this.Name = "SiteSecurity";
+      this.Size = new Size(373, 266);
       this.ResumeLayout(false);
     }
 
