@@ -36,5 +36,75 @@ namespace BriteLor.Tests
             Assert.DoesNotContain("News", mFolder.Read("c:/inetpub/home/websites.xml"));
             Assert.Contains("Headlines", mFolder.Read("c:/inetpub/remote/websites.xml"));
         }
+
+        static void Type(Control zForm, string zBox, string zText)
+        {
+            zForm.Controls.Find(zBox, true)[0].Text = zText;
+        }
+
+        [Fact]
+        public void TheWizardsPagesFillItsWebsiteConfig()
+        {
+            PrileniaTab.Wizard.AddSite.Dialog wizard = new PrileniaTab.Wizard.AddSite.Dialog();
+            wizard.Show();
+            WizardTests.Click(wizard, "buttonNext");
+            Type(wizard, "textAlias", "blog");
+            Type(wizard, "textFolder", mFolder.Path);
+            WizardTests.Click(wizard, "buttonNext");
+            WizardTests.Click(wizard, "buttonNext");
+            ((System.Windows.Forms.ListView)wizard.Controls.Find("listView", true)[0]).Items[3].Checked = true;
+            WizardTests.Click(wizard, "buttonNext");
+            Type(wizard, "textName", "Blog");
+
+            PrileniaTab.Shared.Site.WebsiteConfig config = wizard.SiteConfig;
+            Assert.Equal("blog", config.VirtualDir.Alias);
+            Assert.Equal(mFolder.Path, config.VirtualDir.Path);
+            Assert.Equal(Globals.ContentFlags.DefaultOptions | Globals.ContentFlags.RobotsFile, config.ContentFlags);
+            Assert.True(config.AddLink);
+            Assert.Equal("Blog", config.WebsiteLink.Name);
+            Assert.Equal("/blog", config.WebsiteLink.Url);
+            Assert.False(config.WebsiteLink.Absolute);
+            wizard.Close();
+        }
+
+        [Fact]
+        public void TheLocationPageRefusesAnEmptyAliasAndOneInUse()
+        {
+            mFolder.Store(OperationTests.Site("blog", "/srv/blog", "temp.html"));
+            PrileniaTab.Wizard.AddSite.Dialog wizard = new PrileniaTab.Wizard.AddSite.Dialog();
+            wizard.Show();
+            WizardTests.Click(wizard, "buttonNext");
+            Control error = wizard.Controls.Find("labelError", true)[0];
+            Type(wizard, "textFolder", mFolder.Path);
+
+            Type(wizard, "textAlias", "");
+            WizardTests.Click(wizard, "buttonNext");
+            Assert.Equal(Strings.AddSiteWizard_Alias_Is, error.Text);
+
+            Type(wizard, "textAlias", "Blog");
+            WizardTests.Click(wizard, "buttonNext");
+            Assert.Equal(string.Format(Strings.AddSiteWizard_Alias_Error, "Blog"), error.Text);
+            Assert.True(error.Visible);
+            wizard.Close();
+        }
+
+        [Fact]
+        public void TheSiteDialogAppliesARename()
+        {
+            mFolder.Store(OperationTests.Site("blog", "/srv/blog", "temp.html"));
+            Operations.IIs.GetDirectoryList list = new Operations.IIs.GetDirectoryList("localhost");
+            list.Execute();
+
+            PrileniaTab.Properties.Site.Dialog dialog = new PrileniaTab.Properties.Site.Dialog(list.VirtualDirs[0]);
+            dialog.Show();
+            Type(dialog, "textAlias", "diary");
+            WizardTests.Click(dialog, "buttonApply");
+            dialog.Close();
+
+            list = new Operations.IIs.GetDirectoryList("localhost");
+            list.Execute();
+            Assert.Equal("diary", Assert.Single(list.VirtualDirs).Alias);
+            Assert.Equal("/srv/blog", list.VirtualDirs[0].Path);
+        }
     }
 }
