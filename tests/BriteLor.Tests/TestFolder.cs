@@ -28,6 +28,11 @@ namespace BriteLor.Tests
             File.WriteAllText(System.IO.Path.Combine(Path, "store.xml"), "<Directory>" + zEntries + "</Directory>");
         }
 
+        public void Write(string zFile, string zText)
+        {
+            File.WriteAllText(System.IO.Path.Combine(Path, zFile), zText);
+        }
+
         public string Read(string zFile)
         {
             return File.ReadAllText(System.IO.Path.Combine(Path, zFile));
