@@ -258,7 +258,6 @@ namespace System.DirectoryServices
             if (stored == null)
             {
                 stored = doc.CreateElement("Entry");
-                stored.SetAttribute("Path", zPath);
                 doc.DocumentElement.AppendChild(stored);
             }
             stored.RemoveAll();
