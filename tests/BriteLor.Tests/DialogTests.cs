@@ -1,5 +1,7 @@
 using System;
+using System.Net;
 using System.Windows.Forms;
+using System.Xml;
 using BriteLor.Operations;
 using BriteLor.Operations.WHS;
 using BriteLor.Types.WHS;
@@ -35,6 +37,72 @@ namespace BriteLor.Tests
 
             Assert.DoesNotContain("News", mFolder.Read("c:/inetpub/home/websites.xml"));
             Assert.Contains("Headlines", mFolder.Read("c:/inetpub/remote/websites.xml"));
+        }
+
+        [Fact]
+        public void TheLinkDialogKeepsAFetchedIconWhenItMovesTheLink()
+        {
+            int port = FreePort();
+            WebsiteLink link = new WebsiteLink();
+            link.Name = "Blog";
+            link.Url = "http://127.0.0.1:" + port + "/blog";
+            link.Absolute = true;
+            link.Location = LinkLocation.Private;
+            Assert.Equal(Result.OK, new AddLink(link).Execute());
+
+            PrileniaTab.Properties.Link.Dialog dialog = new PrileniaTab.Properties.Link.Dialog();
+            dialog.Link = link;
+            dialog.Show();
+            Control status = dialog.Controls.Find("labelIconStatus", true)[0];
+            WizardTests.Click(dialog, "buttonGetIcon");
+            Assert.Equal(Strings.IconSelector_DownloadFailed, status.Text);
+
+            HttpListener listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Start();
+            try
+            {
+                listener.BeginGetContext(result =>
+                {
+                    HttpListenerContext context = listener.EndGetContext(result);
+                    if (context.Request.Url.AbsolutePath == "/favicon.ico")
+                    {
+                        System.IO.MemoryStream icon = new System.IO.MemoryStream();
+                        Properties.Resources.default_favicon.Save(icon);
+                        context.Response.OutputStream.Write(icon.ToArray(), 0, (int)icon.Length);
+                    }
+                    else
+                        context.Response.StatusCode = 404;
+                    context.Response.Close();
+                }, null);
+                WizardTests.Click(dialog, "buttonGetIcon");
+            }
+            finally
+            {
+                listener.Stop();
+            }
+            Assert.Equal("", status.Text);
+            Type(dialog, "textName", "Diary");
+            ((RadioButton)dialog.Controls.Find("radioPublic", true)[0]).Checked = true;
+            WizardTests.Click(dialog, "buttonApply");
+            dialog.Close();
+
+            Assert.DoesNotContain("Blog", mFolder.Read("c:/inetpub/remote/websites.xml"));
+            XmlDocument home = new XmlDocument();
+            home.LoadXml(mFolder.Read("c:/inetpub/home/websites.xml"));
+            XmlElement saved = (XmlElement)home.DocumentElement.FirstChild;
+            Assert.Equal("Diary", saved.GetAttribute("name"));
+            Assert.Equal(link.Url, saved.GetAttribute("uri"));
+            Assert.Equal("icons\\Diary.ico", saved.GetAttribute("imageUrl"));
+        }
+
+        static int FreePort()
+        {
+            System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
         }
 
         static void Type(Control zForm, string zBox, string zText)

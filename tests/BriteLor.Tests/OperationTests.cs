@@ -1,10 +1,8 @@
 using System;
 using System.IO;
-using System.Net;
 using System.Xml;
 using BriteLor.Operations;
 using BriteLor.Operations.IIs;
-using BriteLor.Operations.Misc;
 using BriteLor.Operations.WHS;
 using BriteLor.Operations.Website;
 using BriteLor.Types.IIs;
@@ -159,52 +157,6 @@ namespace BriteLor.Tests
             Assert.Equal(Result.OK, new RemoveLink(mail).Execute());
             Assert.Equal("News@Private:http://news2.example", Links(new GetWebsiteLinks()));
             Assert.DoesNotContain("News", mFolder.Read("c:/inetpub/home/websites.xml"));
-        }
-
-        [Fact]
-        public void DownloadFavIconFetchesTheSitesIconAndFailsWhereThereIsNone()
-        {
-            int port = FreePort();
-            HttpListener listener = new HttpListener();
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            listener.Start();
-            try
-            {
-                listener.BeginGetContext(result =>
-                {
-                    HttpListenerContext context = listener.EndGetContext(result);
-                    if (context.Request.Url.AbsolutePath == "/favicon.ico")
-                    {
-                        MemoryStream icon = new MemoryStream();
-                        Properties.Resources.default_favicon.Save(icon);
-                        context.Response.OutputStream.Write(icon.ToArray(), 0, (int)icon.Length);
-                    }
-                    else
-                        context.Response.StatusCode = 404;
-                    context.Response.Close();
-                }, null);
-
-                DownloadFavIcon op = new DownloadFavIcon("127.0.0.1:" + port + "/some/page.html");
-                Assert.Equal(Result.OK, op.Execute());
-                Assert.Equal(32, op.Image.Width);
-            }
-            finally
-            {
-                listener.Stop();
-            }
-
-            DownloadFavIcon none = new DownloadFavIcon("http://127.0.0.1:" + FreePort());
-            Assert.Equal(Result.FAILED, none.Execute());
-            Assert.Null(none.Image);
-        }
-
-        static int FreePort()
-        {
-            System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
         }
     }
 }

@@ -86,8 +86,9 @@ namespace BriteLor.PrileniaTab.Shared.Site
 
       if (op.Execute() == Result.OK)
       {
-        mLink.Image = op.Image;
-        pictureIcon.Image = op.Image;
+        // A Bitmap copy, as LoadIcon makes, so that SaveIcon can write it.
+        mLink.Image = new Bitmap(op.Image);
+        pictureIcon.Image = mLink.Image;
         labelIconStatus.Text = "";
         DialogParent.OnSettingsChange();
       }
