@@ -62,6 +62,13 @@ namespace BriteLor.Operations.Website
 
 				if( mAccess == Access.AccessUsers )
 				{
+					// Every local user's grant is taken away first, so a user left off the list
+					// loses the access an earlier call gave.
+					foreach( User user in UserList.ReadLocalUsers() )
+					{
+						dirSecurity.RemoveAccessRule( Settings.GetAccessRuleForUser( user.LogOnName ) );
+					}
+
 					foreach( User user in mUserList )
 					{
 						FileSystemAccessRule fsar = Settings.GetAccessRuleForUser( user.LogOnName );
