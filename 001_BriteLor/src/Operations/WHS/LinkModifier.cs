@@ -46,8 +46,9 @@ namespace BriteLor.Operations.WHS
             // Each half recurses with a single action, so each loads and saves its own file.
             if (action == Action.RemoveThenAdd)
             {
-                ModifyLink(Action.Remove, oldLink, null);
+                // The add goes first, so a link that can't be written stays in the old file.
                 ModifyLink(Action.Add, null, newLink);
+                ModifyLink(Action.Remove, oldLink, null);
                 return; // recursion!
             }
 
@@ -83,7 +84,8 @@ namespace BriteLor.Operations.WHS
                     // Assigning the image to itself marks it Dirty, so SerializeOut writes the
                     // icon file and sets imageUrl.
                     newLink.Image = newLink.Image; // save icon if need be.
-                    newLink.SerializeOut(site);
+                    if (!newLink.SerializeOut(site))
+                        throw new Exception("Failed to write link: " + newLink.Name);
 
                     websiteRoot.AppendChild(site);
                 }
@@ -102,7 +104,8 @@ namespace BriteLor.Operations.WHS
                                     websiteRoot.RemoveChild(site);
                                     break;
                                 case Action.Update:
-                                    newLink.SerializeOut(site);
+                                    if (!newLink.SerializeOut(site))
+                                        throw new Exception("Failed to write link: " + newLink.Name);
                                     break;
                             }
                             break;

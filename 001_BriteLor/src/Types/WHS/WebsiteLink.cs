@@ -112,7 +112,8 @@ namespace BriteLor.Types.WHS
         }
 
         /// <summary>
-        /// Returns true even if writing fails, for example when an attribute is missing.
+        /// Returns false when writing fails, for example when an attribute is missing or the icon
+        /// can't be saved.
         /// </summary>
         public bool SerializeOut(XmlNode node)
         {
@@ -132,7 +133,7 @@ namespace BriteLor.Types.WHS
             }
             catch
             {
-                
+                return false;
             }
             return true;
         }
@@ -168,9 +169,10 @@ namespace BriteLor.Types.WHS
             // icon file.
             folder += Name + ".ico";
 
-            Image clone = (Image)mImage.Clone();
-            clone.Save(folder);
-            clone.Dispose();
+            using (Image clone = (Image)mImage.Clone())
+            {
+                clone.Save(folder);
+            }
 
             // Absolute links keep a path relative to the config folder; relative ones get a web
             // path under home or remote.

@@ -44,6 +44,8 @@ namespace BriteLor.PrileniaTab.Properties.Link
 
       if (op.Execute() == Result.OK)
         mOldLink = (WebsiteLink)mNewLink.Clone();
+      else
+        MessageBox.Show(op.ErrorString, Text, MessageBoxButtons.OK, MessageBoxIcon.Stop);
     }
 
     protected override void Dispose(bool disposing)
