@@ -205,14 +205,13 @@ namespace BriteLor
 			try
 			{
 				// Only the first DefaultDoc value is read, and a match on "temp.html" in any
-				// letter case counts as created here; an entry without DefaultDoc throws out of
-				// this method since nothing catches it.
+				// letter case counts as created here; an entry without DefaultDoc was not.
 				string docs = (string)de.Properties["DefaultDoc"][0];
 				if(docs.IndexOf("temp.html", StringComparison.OrdinalIgnoreCase) != -1) {
 					return true;
 				}
 			}
-			finally
+			catch
 			{
 			}
 			return false;
