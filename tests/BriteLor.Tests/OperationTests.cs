@@ -21,14 +21,16 @@ namespace BriteLor.Tests
         }
 
         /// <summary>
-        /// A virtual directory as IIS keeps it; the add-in's own have temp.html in DefaultDoc.
+        /// A virtual directory as IIS keeps it; the add-in's own have temp.html in DefaultDoc, and
+        /// a null one leaves DefaultDoc out.
         /// </summary>
         internal static string Site(string zAlias, string zPath, string zDefaultDoc)
         {
             return "<Entry Path='IIS://localhost/W3svc/1/Root/" + zAlias + "' SchemaClassName='IIsWebVirtualDir'>"
                 + "<Property Name='Path' Type='System.String'>" + zPath + "</Property>"
                 + "<Property Name='AuthAnonymous' Type='System.Boolean'>False</Property>"
-                + "<Property Name='DefaultDoc' Type='System.String'>" + zDefaultDoc + "</Property></Entry>";
+                + (zDefaultDoc == null ? "" : "<Property Name='DefaultDoc' Type='System.String'>" + zDefaultDoc + "</Property>")
+                + "</Entry>";
         }
 
         static VirtualDir Dir(string zAlias, string zPath)
@@ -49,7 +51,8 @@ namespace BriteLor.Tests
         [Fact]
         public void GetDirectoryListListsOnlyTheAddInsSites()
         {
-            mFolder.Store(Site("blog", "/srv/blog", "index.html, temp.html") + Site("Remote", "/srv/remote", "default.aspx"));
+            mFolder.Store(Site("blog", "/srv/blog", "index.html, temp.html") + Site("Remote", "/srv/remote", "default.aspx")
+                + Site("printers", "/srv/printers", null));
             GetDirectoryList list = List();
 
             VirtualDir blog = Assert.Single(list.VirtualDirs);
@@ -157,6 +160,15 @@ namespace BriteLor.Tests
             Assert.Equal(Result.OK, new RemoveLink(mail).Execute());
             Assert.Equal("News@Private:http://news2.example", Links(new GetWebsiteLinks()));
             Assert.DoesNotContain("News", mFolder.Read("c:/inetpub/home/websites.xml"));
+
+            // A link whose icon can't be saved under its name fails and stays where it was.
+            WebsiteLink sport = (WebsiteLink)moved.Clone();
+            sport.Name = "Sport/News";
+            sport.Location = LinkLocation.Public;
+            UpdateLink failed = new UpdateLink(moved, sport);
+            Assert.Equal(Result.EXCEPTION, failed.Execute());
+            Assert.Equal("Failed to write link: Sport/News", failed.ErrorString);
+            Assert.Equal("News@Private:http://news2.example", Links(new GetWebsiteLinks()));
         }
     }
 }
