@@ -148,7 +148,7 @@ namespace BriteLor
 				url += "home/" + zLink.Url;
 			}
 
-			url.Replace("//", "/");
+			url = "http://" + url.Substring(7).Replace("//", "/");
 
 			// Launch it now we've done the hard work
 			LaunchWebsite(url);
