@@ -15,15 +15,16 @@ namespace BriteLor.Operations.Misc
 		{
 			mURL = zURL;
 
-			if( !mURL.StartsWith( "http://", StringComparison.OrdinalIgnoreCase ) )
+			if( !mURL.StartsWith( "http://", StringComparison.OrdinalIgnoreCase )
+				&& !mURL.StartsWith( "https://", StringComparison.OrdinalIgnoreCase ) )
 			{
 				mURL = "http://" + mURL;
 			}
 
-			int x = mURL.Substring( 7 ).IndexOf( "/" );
+			int x = mURL.IndexOf( "/", mURL.IndexOf( "//" ) + 2 );
 			if (x != -1)
 			{
-				mURL = mURL.Substring( 0, 7 + x );
+				mURL = mURL.Substring( 0, x );
 			}
 		}
 
