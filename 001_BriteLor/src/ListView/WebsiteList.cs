@@ -97,6 +97,10 @@ namespace BriteLor.ListView
 
             if (op.Execute() == Operations.Result.OK)
             {
+                // The icons of the last fill go, the two default images stay.
+                while (mListViewImages.Images.Count > 2)
+                    mListViewImages.Images.RemoveAt(2);
+
                 foreach (WebsiteLink link in op.Links)
                 {
                     WebsiteLinkItem item = new WebsiteLinkItem(link);
