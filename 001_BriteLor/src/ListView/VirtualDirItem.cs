@@ -11,12 +11,15 @@ namespace BriteLor.ListView
 		public BriteLor.Types.IIs.VirtualDir VirtualDir
 		{
 			get { return mVirtualDir; }
-			// Expects the path subitem at index 1 to exist, which the constructor creates.
+			// Expects the subitems at indexes 1 to 3 to exist, which the constructor creates.
 			set
 			{
 				mVirtualDir = value;
 				Text = mVirtualDir.Alias;
 			    SubItems[1].Text = Helpers.FormatVirtualDir( mVirtualDir.Path );
+				SubItems[2].Text = Helpers.HomeServerURL + "/" + mVirtualDir.Alias;
+				SubItems[3].Text = mVirtualDir.AnonAccess ? "Yes" : "No";
+				ImageIndex = ( File.Exists( mVirtualDir.Path + "\\album.css" ) ? 2 : 0 ) + ( mVirtualDir.AnonAccess ? 0 : 1 );
 			}
 		}
 
@@ -27,8 +30,8 @@ namespace BriteLor.ListView
 			SubItems.Add( new ListViewSubItem( this, Helpers.FormatVirtualDir( vd.Path ) ) );
 			string URL = Helpers.HomeServerURL + "/" + vd.Alias;
 			SubItems.Add( new ListViewSubItem( this, URL ) );
-            // The anonymous flag is read once here; the Yes/No text and icon do not follow later
-            // changes.
+            // The anonymous flag is read here and when a directory is set; the Yes/No text and icon
+            // do not follow later changes to the same directory.
             string anonAccess = vd.AnonAccess ? "Yes" : "No";
 			SubItems.Add( new ListViewSubItem( this, anonAccess ) );
 
