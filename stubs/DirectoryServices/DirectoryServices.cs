@@ -23,9 +23,10 @@ using System.Xml;
 namespace System.DirectoryServices
 {
     /// <summary>
-    /// One entry of the store, read when first asked about and written by CommitChanges.
+    /// One entry of the store, read when first asked about and written by CommitChanges. It holds
+    /// no handle, so Dispose has nothing of its own to release.
     /// </summary>
-    public class DirectoryEntry
+    public class DirectoryEntry : ComponentModel.Component
     {
         private string mPath;
         private string mSchemaClassName;

@@ -20,29 +20,30 @@ namespace BriteLor.Operations.IIs
         /// </summary>
         protected override Result DoWork()
         {
-            DirectoryEntry newVD = DirectoryRoot.Children.Add(mDir.Alias, "IIsWebVirtualDir");
-
-            newVD.Properties["Path"][0]= mDir.Path;
-            newVD.Invoke("AppCreate", new object[] { mDir.AllowApplications });
-            newVD.Properties["AppFriendlyName"][0] = mDir.Alias;
-
-            string defaultDocs = "default.htm,default.html,default.asp,index.htm,index.html, default.aspx, temp.html";
-            newVD.Properties["DefaultDoc"][0] = defaultDocs;
-
-            newVD.Properties["AuthAnonymous"][0] = mDir.AnonAccess;
-
-            // Non-anonymous sites use NTLM on a home server and Basic authentication elsewhere, so
-            // exactly one sign-in method is on.
-            if (Helpers.IsHomeServer())
+            using (DirectoryEntry newVD = DirectoryRoot.Children.Add(mDir.Alias, "IIsWebVirtualDir"))
             {
-                newVD.Properties["AuthNTLM"][0] = !mDir.AnonAccess;
-            }
-            else
-            {
-                newVD.Properties["AuthBasic"][0] = !mDir.AnonAccess;
-            }
+                newVD.Properties["Path"][0]= mDir.Path;
+                newVD.Invoke("AppCreate", new object[] { mDir.AllowApplications });
+                newVD.Properties["AppFriendlyName"][0] = mDir.Alias;
 
-            newVD.CommitChanges();
+                string defaultDocs = "default.htm,default.html,default.asp,index.htm,index.html, default.aspx, temp.html";
+                newVD.Properties["DefaultDoc"][0] = defaultDocs;
+
+                newVD.Properties["AuthAnonymous"][0] = mDir.AnonAccess;
+
+                // Non-anonymous sites use NTLM on a home server and Basic authentication elsewhere, so
+                // exactly one sign-in method is on.
+                if (Helpers.IsHomeServer())
+                {
+                    newVD.Properties["AuthNTLM"][0] = !mDir.AnonAccess;
+                }
+                else
+                {
+                    newVD.Properties["AuthBasic"][0] = !mDir.AnonAccess;
+                }
+
+                newVD.CommitChanges();
+            }
 
             DirectoryRoot.CommitChanges();
 

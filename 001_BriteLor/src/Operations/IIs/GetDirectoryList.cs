@@ -76,6 +76,7 @@ namespace BriteLor.Operations.IIs
                         mVirtualDirs.Add(dir);
                     }
                 }
+                entry.Dispose();
             }
 
             return Result.OK;

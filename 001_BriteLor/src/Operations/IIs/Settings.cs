@@ -51,9 +51,11 @@ namespace BriteLor.Operations.IIs
                 // otherwise the built-in IIS_IUSRS group is used.
                 if (IsVersion6)
                 {
-                    DirectoryEntry entry = IIsDirectory;
-                    PropertyValueCollection propVal = entry.Properties["AnonymousUserName"];
-                    return (string) propVal[0];
+                    using (DirectoryEntry entry = IIsDirectory)
+                    {
+                        PropertyValueCollection propVal = entry.Properties["AnonymousUserName"];
+                        return (string) propVal[0];
+                    }
                 }
                 else
                 {
