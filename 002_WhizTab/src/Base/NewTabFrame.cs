@@ -58,7 +58,7 @@ namespace WhizTab.Base
             // ResizeToFit read Controls[0].
             panel1.Controls.Add(zContent);
             Text = zContent.ShortTitle;
-            BackColor = Color.FromArgb(240, 0, 0);
+            BackColor = Color.FromArgb(240, 240, 240);
         }
         public Panel Panel
         {

@@ -181,6 +181,7 @@ namespace BriteLor.PrileniaTab.Shared.Site
       // 
       // labelError
       // 
+      this.labelError.ForeColor = Color.Red;
       this.labelError.Location = new Point(12, 196);
       this.labelError.Name = "labelError";
       this.labelError.Size = new Size(380, 32);
