@@ -30,17 +30,12 @@ namespace BriteLor.Operations.IIs
         }
 
         /// <summary>
-        /// Despite the name this is true for any OS with a major version of 5 or lower.
+        /// True where the web server is IIS 6, which is on any OS with a major version of 5 or
+        /// lower; later versions have IIS 7 or later.
         /// </summary>
-        public static bool IsVersion6
+        public static bool IsIIS6
         {
-            get
-            {
-                OperatingSystem osInfo = Environment.OSVersion;
-                if (osInfo.Version.Major <= 5)
-                    return true;
-                return false;
-            }
+            get { return Environment.OSVersion.Version.Major <= 5; }
         }
 
         public static string IIS_USER
@@ -49,7 +44,7 @@ namespace BriteLor.Operations.IIs
             {
                 // On the older system the anonymous user is read from the IIS metabase root;
                 // otherwise the built-in IIS_IUSRS group is used.
-                if (IsVersion6)
+                if (IsIIS6)
                 {
                     using (DirectoryEntry entry = IIsDirectory)
                     {
@@ -76,13 +71,13 @@ namespace BriteLor.Operations.IIs
         {
             get
             {
-                if (IsVersion6)
+                if (IsIIS6)
                 {
                     return GetAccessRuleForUser(IIS_USER);
                 }
                 else
                 {
-                    // model after above for IIS 5
+                    // model after above for IIS 7
                     NTAccount iisGroup = new NTAccount("BUILTIN", IIS_USER);
                     
                     FileSystemAccessRule rule = new FileSystemAccessRule(iisGroup,
@@ -100,13 +95,13 @@ namespace BriteLor.Operations.IIs
         {
             get
             {
-                if (IsVersion6)
+                if (IsIIS6)
                 {
                     return GetAccessRuleForUser("IIS_WPG");
                 }
                 else
                 {
-                    // model after above for IIS 5
+                    // model after above for IIS 7
                     NTAccount iisGroup = new NTAccount("BUILTIN", "Users");
 
                     FileSystemAccessRule rule = new FileSystemAccessRule(iisGroup,
