@@ -21,10 +21,10 @@ namespace BriteLor.Operations.Misc
 				mURL = "http://" + mURL;
 			}
 
-			int x = mURL.IndexOf( "/", mURL.IndexOf( "//" ) + 2 );
-			if (x != -1)
+			int hostEnd = mURL.IndexOf( "/", mURL.IndexOf( "//" ) + 2 );
+			if (hostEnd != -1)
 			{
-				mURL = mURL.Substring( 0, x );
+				mURL = mURL.Substring( 0, hostEnd );
 			}
 		}
 
