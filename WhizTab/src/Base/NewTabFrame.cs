@@ -80,8 +80,7 @@ namespace WhizTab.Base
             {
                 // Assumes the page sits in a TabControl whose parent is a Dialog. The cast throws
                 // for any other owner, and Parent is null before the page is added.
-                Dialog parent = (Dialog)Parent.Parent; 
-                return parent;
+                return (Dialog)Parent.Parent;
             }
         }
         /// <summary>

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Security.AccessControl;
-using System.Security.Principal;
 using WHSUtils;
 using BriteLor.Types.IIs;
 using BriteLor.Operations.IIs;
@@ -44,9 +43,6 @@ namespace BriteLor.Operations.Website
 		{
 			DirectoryInfo di = new DirectoryInfo( mVirtualDir.Path );
 			DirectorySecurity dirSecurity = di.GetAccessControl();
-			
-			// Only explicit rules are read into acl; nothing below uses it.
-			AuthorizationRuleCollection acl = dirSecurity.GetAccessRules( true, false, typeof( NTAccount ) );
 
 			if( mAccess == Access.AccessAnon )
 			{
@@ -71,8 +67,7 @@ namespace BriteLor.Operations.Website
 
 					foreach( User user in mUserList )
 					{
-						FileSystemAccessRule fsar = Settings.GetAccessRuleForUser( user.LogOnName );
-						dirSecurity.AddAccessRule( fsar );
+						dirSecurity.AddAccessRule( Settings.GetAccessRuleForUser( user.LogOnName ) );
 					}
 
 					// The web service rule is added back after the users, so named-user folders

@@ -162,7 +162,7 @@ namespace BriteLor.Types.WHS
 
             if (!Directory.Exists(folder))
             {
-                DirectoryInfo info = Directory.CreateDirectory(folder);
+                Directory.CreateDirectory(folder);
             }
 
             // The file name comes from the link name, so two links with the same name share one
@@ -245,16 +245,11 @@ namespace BriteLor.Types.WHS
 
             // Whether or not loading worked, the image counts as loaded and clean, so the default
             // icon is not saved unless it is set again.
-            mImageState = ImageState.None;
             if (mImage == null)
             {
                 mImage = Properties.Resources.default_favicon.ToBitmap();
-                mImageState = ImageState.Loaded;
             }
-            else
-            {
-                mImageState = ImageState.Loaded;
-            }
+            mImageState = ImageState.Loaded;
         }
     }
 }

@@ -65,8 +65,7 @@ namespace WhizTab.Wizard.Base
             {
                 // Requires the frame's direct parent to be a Dialog. The cast throws for any other
                 // parent, and Parent is null before the frame is added.
-                Dialog parent = (Dialog)Parent;
-                return parent;
+                return (Dialog)Parent;
             }
         }
         public Panel Panel
